@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MSound : MonoBehaviour
+{
+	public void play()
+	{
+		audio.Play();
+	}
+}
