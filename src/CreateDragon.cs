@@ -5,8 +5,7 @@ public class CreateDragon : MScene
     private int curBodyToChange;
     public GameObject exitContainer;
     /// <summary>
-    /// Shared across all parts. Switching parts keeps it, so the next Up/Down steps from the
-    /// previous part's variant.
+    /// Variant of the part being changed; switching parts loads that part's own from bodies[].
     /// </summary>
     private int curBody = 1;
     /// <summary>
@@ -136,29 +135,28 @@ public class CreateDragon : MScene
 
     protected override void OnUpdate()
     {
-        // GetKey is true on every frame a key is held, so a held arrow advances one step per
-        // frame.
-        if (Input.GetKey(KeyCode.RightArrow))
+        // GetKeyDown is true only on the frame a key goes down, so one press steps once.
+        if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             changeBodyToChange("right");
         }
-        if (Input.GetKey(KeyCode.LeftArrow))
+        if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
             changeBodyToChange("left");
         }
-        if (Input.GetKey(KeyCode.UpArrow))
+        if (Input.GetKeyDown(KeyCode.UpArrow))
         {
             changeBody("up");
         }
-        if (Input.GetKey(KeyCode.DownArrow))
+        if (Input.GetKeyDown(KeyCode.DownArrow))
         {
             changeBody("down");
         }
     }
 
     /// <summary>
-    /// Cycles the part index through 0..4 with wrap-around and shows that part's button icon.
-    /// curBody is left unchanged.
+    /// Cycles the part index through 0..4 with wrap-around, takes that part's variant as curBody
+    /// and shows its button icon.
     /// </summary>
     public void changeBodyToChange(string vector)
     {
@@ -178,6 +176,7 @@ public class CreateDragon : MScene
                 curBodyToChange = 4;
             }
         }
+        curBody = bodies[curBodyToChange];
         GameObject.Find("Body").GetComponent<SpriteRenderer>().sprite = Resources.Load("art/buttons/button_" + bodiesToChange[curBodyToChange], typeof(Sprite)) as Sprite;
     }
 

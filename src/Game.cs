@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization; 
 /// <summary>
-/// Pet-care scene: four need timers grow each tick, are shown on rings of 49 segments, and any
+/// Pet-care scene: four need timers grow each tick, are shown on rings of 50 segments, and any
 /// timer reaching its maximum ends the game as a loss.
 /// </summary>
 public class Game : MScene {
@@ -50,9 +50,8 @@ public class Game : MScene {
 	void Start () {
 		loadData();
 		
-		// Segments are numbered 1..49 at 7.2 degrees apart (49 * 7.2 = 352.8), so no "Part0"
-		// object exists for updateNeeds to find.
-		for(int i = 1 ; i < 50;i++){
+		// Segments are numbered 0..49 at 7.2 degrees apart, so 50 of them make the whole ring.
+		for(int i = 0 ; i < 50;i++){
 			GameObject PartGO = (GameObject) Instantiate(playPart, playCircle.transform.position ,new Quaternion(0,0,0,0));
 			PartGO.transform.parent = playCircle.transform;
 			PartGO.transform.localScale = new Vector2(1.02f,1.02f);
@@ -60,7 +59,7 @@ public class Game : MScene {
 			PartGO.renderer.enabled = false;
 			PartGO.name = "playPart"+i;
 		}
-		for(int i = 1 ; i < 50;i++){
+		for(int i = 0 ; i < 50;i++){
 			GameObject PartGO = (GameObject) Instantiate(eatPart, eatCircle.transform.position ,new Quaternion(0,0,0,0));
 			PartGO.transform.parent = eatCircle.transform;
 			PartGO.transform.localScale = new Vector2(1.02f,1.02f);
@@ -69,7 +68,7 @@ public class Game : MScene {
 			PartGO.name = "eatPart"+i;
 
 		}
-		for(int i = 1 ; i < 50;i++){
+		for(int i = 0 ; i < 50;i++){
 			GameObject PartGO = (GameObject) Instantiate(sleepPart, sleepCircle.transform.position ,new Quaternion(0,0,0,0));
 			PartGO.transform.parent = sleepCircle.transform;
 			PartGO.transform.localScale = new Vector2(1.02f,1.02f);
@@ -78,7 +77,7 @@ public class Game : MScene {
 			PartGO.name = "sleepPart"+i;
 			
 		}
-		for(int i = 1 ; i < 50;i++){
+		for(int i = 0 ; i < 50;i++){
 			GameObject PartGO = (GameObject) Instantiate(pillsPart, pillsCircle.transform.position ,new Quaternion(0,0,0,0));
 			PartGO.transform.parent = pillsCircle.transform;
 			PartGO.transform.localScale = new Vector2(1.02f,1.02f);
@@ -140,6 +139,7 @@ public class Game : MScene {
 		pause.active = true;
 	}
 	public void HidePause(){
+		getButton("PauseBtn").collider2D.enabled = true;
 		MApplication.instance.pause = false;
 		pause.active = false;
 	}
@@ -169,7 +169,7 @@ public class Game : MScene {
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
 			// Unlocks the level after the current one; Levels enables buttons whose index is below
 			// this value.
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 2;
 		}
 	}
 	void FixedUpdate(){
@@ -386,12 +386,11 @@ public class Game : MScene {
 			int val = (int)profile.GetType().GetProperty(body).GetValue(profile, null);
 			Debug.Log("art1/"+dragonLevel+" stage/"+body+"0" + val);
 			if(body == "legs" || body == "hands"){
-				// Body parts load from the stage 1 folder regardless of the saved level.
-				GameObject.Find(body+"1").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/1 stage/"+body+"10" + val, typeof(Sprite))as Sprite;
-				GameObject.Find(body+"2").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/1 stage/"+body+"20" + val, typeof(Sprite))as Sprite;
+				GameObject.Find(body+"1").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/"+dragonLevel+" stage/"+body+"10" + val, typeof(Sprite))as Sprite;
+				GameObject.Find(body+"2").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/"+dragonLevel+" stage/"+body+"20" + val, typeof(Sprite))as Sprite;
 			}else
 			{
-				GameObject.Find(body).GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/1 stage/"+body+"0" + val, typeof(Sprite))as Sprite;
+				GameObject.Find(body).GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/"+dragonLevel+" stage/"+body+"0" + val, typeof(Sprite))as Sprite;
 			}
 		}
 		eatTime = MApplication.instance.profile.eatTime;
