@@ -98,7 +98,7 @@ namespace UnityEngine
 		static void Phase(string message)
 		{
 			foreach (MonoBehaviour script in Running(true))
-				if (script.enabled && script.gameObject.activeInHierarchy && objects.Contains(script.gameObject))
+				if (script.enabled && script.gameObject.activeInHierarchy)
 					Send(script, message);
 		}
 

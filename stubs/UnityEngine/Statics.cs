@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		/// <summary>The build order of the scenes.</summary>
-		public static readonly string[] levels = { "Menu", "Levels", "CreateDragon", "Game", "Settings" };
+		static readonly string[] levels = { "Menu", "Levels", "CreateDragon", "Game", "Settings" };
 
 		/// <summary>The save folder; tests point it elsewhere.</summary>
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "dragon");

@@ -43,7 +43,7 @@ namespace UnityEngine
 
 	public struct Bounds
 	{
-		public Vector3 center, size;
+		public Vector3 size;
 	}
 
 	public enum KeyCode { None, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow }
@@ -55,7 +55,7 @@ namespace UnityEngine
 		public int sortingLayerID, sortingOrder;
 
 		/// <summary>The art is one world unit square, scaled with the object.</summary>
-		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
+		public Bounds bounds { get { return new Bounds { size = transform.lossyScale }; } }
 	}
 
 	public class SpriteRenderer : Renderer
