@@ -28,14 +28,14 @@ public static class Player
 	{
 		string[] words = line.Trim().Split(' ', 2);
 		string rest = words.Length > 1 ? words[1] : "";
-		GameObject click = null;
+		Func<GameObject> click = null;
 		KeyCode key = KeyCode.None;
 		int frames = 1;
 		try
 		{
 			switch (words[0])
 			{
-				case "click": click = Find(rest); break;
+				case "click": click = () => Find(rest); break;
 				case "key": key = Enum.Parse<KeyCode>(rest); frames = 2; break;
 				case "wait": frames = Math.Max(1, (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / frame)); break;
 				case "load": Application.LoadLevel(rest); break;

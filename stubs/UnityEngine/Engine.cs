@@ -53,8 +53,8 @@ namespace UnityEngine
 				Remove(child.gameObject);
 		}
 
-		/// <summary>One frame of dt seconds with these keys held and, if it takes clicks, this object clicked.</summary>
-		public static void Step(float dt, GameObject click, params KeyCode[] keys)
+		/// <summary>One frame of dt seconds with these keys held and, if it takes clicks, the object that click finds clicked.</summary>
+		public static void Step(float dt, Func<GameObject> click, params KeyCode[] keys)
 		{
 			Time.deltaTime = dt;
 			Time.time += dt;
@@ -65,10 +65,11 @@ namespace UnityEngine
 				script.started = true;
 				Send(script, "Start");
 			}
-			if (click != null && click.activeInHierarchy && click.collider2D != null && click.collider2D.enabled)
+			GameObject clicked = click == null ? null : click();
+			if (clicked != null && clicked.activeInHierarchy && clicked.collider2D != null && clicked.collider2D.enabled)
 			{
-				Send(click, "OnMouseDown");
-				Send(click, "OnMouseUpAsButton");
+				Send(clicked, "OnMouseDown");
+				Send(clicked, "OnMouseUpAsButton");
 			}
 			Phase("FixedUpdate");
 			Phase("Update");
