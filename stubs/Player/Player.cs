@@ -50,7 +50,7 @@ public static class Player
 		{
 			Console.WriteLine("error: " + e.Message);
 		}
-		for (int i = 0; i < frames; i++)
+		for (int i = 0; i < frames && !Engine.quit; i++)
 			Engine.Step(frame, i == 0 ? click : null, i == 0 ? key : KeyCode.None);
 		if (words[0] == "show")
 			Show();
