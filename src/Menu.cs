@@ -24,8 +24,8 @@ public class Menu : MScene
 		// restart it.
 		if (GameObject.Find ("Music")!= null && !GameObject.Find ("Music").GetComponent<MMusic>().audio.isPlaying)
 		{
-			GameObject.Find("Music").GetComponent<MMusic>().play();
 			GameObject.Find("Music").GetComponent<MMusic>().audio.clip = Resources.Load("path") as AudioClip;
+			GameObject.Find("Music").GetComponent<MMusic>().play();
 		}
 		if(GameObject.Find("Music") != null){
 		// Keeps the music source at the camera.

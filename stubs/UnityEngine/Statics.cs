@@ -40,12 +40,14 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		/// <summary>A .txt under Resources/ beside the build is a TextAsset; a Sprite is a blank placeholder named after its path.</summary>
+		/// <summary>A .txt under Resources/ beside the build is a TextAsset; a Sprite, or an AudioClip when no type is asked, is a blank placeholder named after its path.</summary>
 		public static Object Load(string path, Type type = null)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
 			if (File.Exists(file))
 				return new TextAsset { name = path, text = File.ReadAllText(file).Trim() };
+			if (type == null)
+				return new AudioClip { name = path };
 			return type == typeof(Sprite) ? new Sprite { name = path } : null;
 		}
 	}

@@ -89,7 +89,13 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
+		AudioClip playing;
+		/// <summary>Setting another clip stops the source.</summary>
+		public AudioClip clip
+		{
+			get { return playing; }
+			set { if (value != playing) isPlaying = false; playing = value; }
+		}
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 	}
