@@ -283,7 +283,7 @@ public class Game : MScene {
 		}
 		
 //		eat
-		for(int i = 0;i < Mathf.CeilToInt((eatTime / eatTimeMax) * 100 - 1)/2;i++){
+		for(int i = 0;i < 50 && i < Mathf.CeilToInt((eatTime / eatTimeMax) * 100 - 1)/2;i++){
 			GameObject.Find("eatPart"+i).renderer.enabled = true;
 		}
 		// Clears from the top segment down to the lit count so a falling need turns segments off.
@@ -291,21 +291,21 @@ public class Game : MScene {
 			GameObject.Find("eatPart"+i).renderer.enabled = false;
 		}
 //		play
-		for(int i = 0;i < Mathf.CeilToInt((playTime / playTimeMax) * 100 - 1)/2;i++){
+		for(int i = 0;i < 50 && i < Mathf.CeilToInt((playTime / playTimeMax) * 100 - 1)/2;i++){
 			GameObject.Find("playPart"+i).renderer.enabled = true;
 		}
 		for(int i = 49 ;i >= Mathf.CeilToInt((playTime / playTimeMax) * 100 - 1)/2;i--){
 			GameObject.Find("playPart"+i).renderer.enabled = false;
 		}
 //		sleep
-		for(int i = 0;i < Mathf.CeilToInt((sleepTime / sleepTimeMax) * 100 - 1)/2;i++){
+		for(int i = 0;i < 50 && i < Mathf.CeilToInt((sleepTime / sleepTimeMax) * 100 - 1)/2;i++){
 			GameObject.Find("sleepPart"+i).renderer.enabled = true;
 		}
 		for(int i = 49 ;i >= Mathf.CeilToInt((sleepTime / sleepTimeMax) * 100 - 1)/2;i--){
 			GameObject.Find("sleepPart"+i).renderer.enabled = false;
 		}
 //		pills
-		for(int i = 0;i < Mathf.CeilToInt((pillsTime / pillsTimeMax) * 100 - 1)/2;i++){
+		for(int i = 0;i < 50 && i < Mathf.CeilToInt((pillsTime / pillsTimeMax) * 100 - 1)/2;i++){
 			GameObject.Find("pillsPart"+i).renderer.enabled = true;
 		}
 		for(int i = 49 ;i >= Mathf.CeilToInt((pillsTime / pillsTimeMax) * 100 - 1)/2;i--){

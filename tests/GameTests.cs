@@ -72,6 +72,7 @@ public class GameTests : PlayerTest
 		Play("Game", "wait 3.5");
 		Assert.NotNull(GameObject.Find("Finish"));
 		Assert.Equal(0, profile.hasDragon);
+		Assert.DoesNotContain("exception", Run("wait 6"));
 	}
 
 	[Fact]
