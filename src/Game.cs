@@ -167,9 +167,9 @@ public class Game : MScene {
 		if (complete)
 		{
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-			// Unlocks the level after the current one; Levels enables buttons whose index is below
-			// this value.
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 2;
+			// Unlocks the level after the current one and keeps those opened before; Levels enables
+			// buttons whose index is below this value.
+			MApplication.instance.profile.levels = Mathf.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel + 2);
 		}
 	}
 	void FixedUpdate(){

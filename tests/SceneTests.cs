@@ -87,8 +87,12 @@ public class SceneTests : PlayerTest
 		Transform first = Engine.all.First(o => o.name == "tile(Clone)").transform;
 		Assert.Equal(2, Enumerable.Range(1, 3).Count(i => first.GetChild(i).renderer.enabled));
 		Assert.DoesNotContain("scene", Run("click tile(Clone) 3"));
-		Assert.Contains("scene Game", Run("click tile(Clone) 2"));
+		Assert.Contains("scene Game", Run("click tile(Clone) 2", "wait 0"));
 		Assert.Equal(1, MApplication.instance.currentLevel);
+		Get<Game>("Main Camera").Complete(true, 1);
+		Run("load Levels", "click tile(Clone) 1", "wait 0");
+		Get<Game>("Main Camera").Complete(true, 3);
+		Assert.Contains("scene Game", Run("load Levels", "click tile(Clone) 3"));
 	}
 
 	[Fact]
