@@ -402,8 +402,9 @@ public class Game : MScene {
 	/// Space-key screenshot; the file name uses a random number.
 	/// </summary>
 	void screenShoote(){
-		Debug.Log(Application.persistentDataPath + "/screen"+ Random.Range(0,11111).ToString() + ".png");
-		Application.CaptureScreenshot(Application.persistentDataPath + "/screen"+ Random.Range(0,11111).ToString() + ".png");
+		string path = Application.persistentDataPath + "/screen"+ Random.Range(0,11111).ToString() + ".png";
+		Debug.Log(path);
+		Application.CaptureScreenshot(path);
 	}
 	void Update(){
 		if (Input.GetKeyDown(KeyCode.Space))

@@ -41,8 +41,8 @@ public class Levels: MScene
 			for (int j = 0; j < cols; j++)
 			{
 				float x = MApplication.instance.worldViewArea.x + w * (j + .5f);
-				// Positions fill each cell centre top-down from yMax minus that space; the 0.1
-				// offset appears only here, not in OnResize.
+				// Positions fill each cell centre top-down from yMax minus that space, 0.1 higher;
+				// OnResize keeps the same layout.
 				float y = MApplication.instance.worldViewArea.yMax - delta - h * (i + .5f) + .1f;
 				
 				
@@ -99,7 +99,7 @@ public class Levels: MScene
 				GameObject panel = btns[i * cols + j];
 				MButton btn = panel.GetComponent(typeof(MButton)) as MButton;
 				btn.x = MApplication.instance.worldViewArea.x + w * (j + .5f);
-				btn.y = MApplication.instance.worldViewArea.yMax - delta - h * (i + .5f);
+				btn.y = MApplication.instance.worldViewArea.yMax - delta - h * (i + .5f) + .1f;
 				
 			}
 		}

@@ -64,6 +64,7 @@ public class MPause : MScene
         label.renderer.sortingOrder = back.renderer.sortingOrder + 1;
         menuBtn.renderer.sortingLayerName = "popup";
         resumeBtn.renderer.sortingLayerName = "popup";
+        replayBtn.renderer.sortingLayerName = "popup";
         MSprite backSprite = back.GetComponent(typeof(MSprite)) as MSprite;
         backSprite.scaleX = backSprite.scaleY = 1f;
         Vector3 position = transform.position;
