@@ -89,12 +89,12 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		AudioClip playing;
+		AudioClip assigned;
 		/// <summary>Setting another clip stops the source.</summary>
 		public AudioClip clip
 		{
-			get { return playing; }
-			set { if (value != playing) isPlaying = false; playing = value; }
+			get { return assigned; }
+			set { if (value != assigned) isPlaying = false; assigned = value; }
 		}
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
