@@ -21,7 +21,7 @@ public class CreateDragon : MScene
     protected override void InitGui()
     {
         base.InitGui();
-        getButton("ReadyBtn").onClick = new MButton.Func((MButton btn) =>
+        getButton("ReadyBtn").onClick = (MButton btn) =>
         {
             MApplication.instance.profile.head = bodies[0];
             MApplication.instance.profile.hands = bodies[1];
@@ -37,27 +37,27 @@ public class CreateDragon : MScene
             MApplication.instance.profile.sleepTime = 0f;
             MApplication.instance.profile.hasDragon = 1;
             Application.LoadLevel("Game");
-        });
-        getButton("RightBtn").onClick = new MButton.Func((MButton btn) =>
+        };
+        getButton("RightBtn").onClick = (MButton btn) =>
         {
             changeBodyToChange("right");
-        });
-        getButton("LeftBtn").onClick = new MButton.Func((MButton btn) =>
+        };
+        getButton("LeftBtn").onClick = (MButton btn) =>
         {
             changeBodyToChange("left");
-        });
-        getButton("UpBtn").onClick = new MButton.Func((MButton btn) =>
+        };
+        getButton("UpBtn").onClick = (MButton btn) =>
         {
             changeBody("up");
-        });
-        getButton("DownBtn").onClick = new MButton.Func((MButton btn) =>
+        };
+        getButton("DownBtn").onClick = (MButton btn) =>
         {
             changeBody("down");
-        });
-        getButton("BackBtn").onClick = new MButton.Func((MButton btn) =>
+        };
+        getButton("BackBtn").onClick = (MButton btn) =>
         {
             Application.LoadLevel("Menu");
-        });
+        };
         if (GameObject.Find("Music") != null && !GameObject.Find("Music").GetComponent<MMusic>().audio.isPlaying)
         {
             GameObject.Find("Music").GetComponent<MMusic>().audio.clip = Resources.Load("path") as AudioClip;

@@ -12,26 +12,26 @@ public class MFinish : MPopup
     protected override void InitGui()
     {
         base.InitGui();
-        menuBtn.onDown = new MButton.Func((MButton btn) =>
+        menuBtn.onDown = (MButton btn) =>
         {
             getSound("DownSnd").play();
-        });
-        menuBtn.onClick = new MButton.Func((MButton btn) =>
+        };
+        menuBtn.onClick = (MButton btn) =>
         {
             getSound("UpSnd").play();
             Application.LoadLevel("Menu");
-        });
-        resumeBtn.onDown = new MButton.Func((MButton btn) =>
+        };
+        resumeBtn.onDown = (MButton btn) =>
         {
             getSound("DownSnd").play();
-        });
-        resumeBtn.onClick = new MButton.Func((MButton btn) =>
+        };
+        resumeBtn.onClick = (MButton btn) =>
         {
             getSound("UpSnd").play();
             // Clears the shared pause flag before loading; OnDestroy clears it again.
             MApplication.instance.pause = false;
             Application.LoadLevel("CreateDragon");
-        });
+        };
         label.text = Localization.getText("finish");
         back.renderer.sortingLayerName = "popup";
         label.renderer.sortingLayerName = back.renderer.sortingLayerName;

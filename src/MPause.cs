@@ -22,33 +22,33 @@ public class MPause : MScene
     {
         base.InitGui();
         shown = true;
-        menuBtn.onDown = new MButton.Func((MButton btn) =>
+        menuBtn.onDown = (MButton btn) =>
         {
             getSound("DownSnd").play();
-        });
-        menuBtn.onClick = new MButton.Func((MButton btn) =>
+        };
+        menuBtn.onClick = (MButton btn) =>
         {
             // Saves through the Game component on "Main Camera" before leaving. If that object is
             // absent, Find returns null and this throws.
             GameObject.Find("Main Camera").GetComponent<Game>().saveData();
             getSound("UpSnd").play();
             Application.LoadLevel("Menu");
-        });
-        replayBtn.onDown = new MButton.Func((MButton btn) =>
+        };
+        replayBtn.onDown = (MButton btn) =>
         {
             getSound("DownSnd").play();
-        });
-        replayBtn.onClick = new MButton.Func((MButton btn) =>
+        };
+        replayBtn.onClick = (MButton btn) =>
         {
             getSound("UpSnd").play();
             // Pause is not cleared here; OnDestroy clears it when the scene unloads.
             Application.LoadLevel("CreateDragon");
-        });
-        resumeBtn.onDown = new MButton.Func((MButton btn) =>
+        };
+        resumeBtn.onDown = (MButton btn) =>
         {
             getSound("DownSnd").play();
-        });
-        resumeBtn.onClick = new MButton.Func((MButton btn) =>
+        };
+        resumeBtn.onClick = (MButton btn) =>
         {
             getSound("UpSnd").play();
             // Resume deactivates rather than destroys the popup, so shown stays true and OnDestroy
@@ -57,7 +57,7 @@ public class MPause : MScene
             // Lets the pause button receive clicks again.
             getButton("PauseBtn").collider2D.enabled = true;
             MApplication.instance.pause = false;
-        });
+        };
         label.text = Localization.getText("pause");
         back.renderer.sortingLayerName = "popup";
         label.renderer.sortingLayerName = back.renderer.sortingLayerName;

@@ -35,27 +35,27 @@ public class RateScript : MUIComponent
         {
             rateLabel.GetComponent<MLabel>().text = "Your Rating:";
         }
-        stars[0].GetComponent<MButton>().onClick = new MButton.Func((MButton btn) =>
+        stars[0].GetComponent<MButton>().onClick = (MButton btn) =>
         {
             MApplication.instance.profile.rating = 1;
             init();
-        });
-        stars[1].GetComponent<MButton>().onClick = new MButton.Func((MButton btn) =>
+        };
+        stars[1].GetComponent<MButton>().onClick = (MButton btn) =>
         {
             MApplication.instance.profile.rating = 2;
             init();
-        });
-        stars[2].GetComponent<MButton>().onClick = new MButton.Func((MButton btn) =>
+        };
+        stars[2].GetComponent<MButton>().onClick = (MButton btn) =>
         {
             MApplication.instance.profile.rating = 3;
             init();
-        });
-        stars[3].GetComponent<MButton>().onClick = new MButton.Func((MButton btn) =>
+        };
+        stars[3].GetComponent<MButton>().onClick = (MButton btn) =>
         {
             MApplication.instance.profile.rating = 4;
             init();
-        });
-        stars[4].GetComponent<MButton>().onClick = new MButton.Func((MButton btn) =>
+        };
+        stars[4].GetComponent<MButton>().onClick = (MButton btn) =>
         {
             MApplication.instance.profile.rating = 5;
             init();
@@ -63,7 +63,7 @@ public class RateScript : MUIComponent
             // Resources.
             TextAsset appUrl = Resources.Load("AppURL") as TextAsset;
             Application.OpenURL(appUrl.text);
-        });
+        };
     }
 
     private void Update()
