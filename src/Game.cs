@@ -318,7 +318,6 @@ public class Game : MScene {
 			 // Sleeping head sprite path is "art1/<level> stage/head0<head>_sleep".
 			 GameObject.Find("head").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/"+dragonLevel+" stage/head0" + MApplication.instance.profile.head +"_sleep", typeof(Sprite))as Sprite;
 		}else{
-			BaseProfile profile = MApplication.instance.profile;
 			 GameObject.Find("head").GetComponent<SpriteRenderer>().sprite = Resources.Load("art1/"+dragonLevel+" stage/head0" + MApplication.instance.profile.head, typeof(Sprite))as Sprite;
 		}
 	}

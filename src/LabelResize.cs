@@ -12,7 +12,7 @@ public class LabelResize : MonoBehaviour
             Vector3 position = transform.position;
             // Offset grows with text length. For example, 4 characters place it 0.15*4 + 0.6 = 1.2
             // units right of the parent.
-            position.x = 0.15f * size + transform.parent.transform.position.x + 0.6f;
+            position.x = 0.15f * size + transform.parent.position.x + 0.6f;
             transform.position = position;
         }
     }
@@ -20,13 +20,12 @@ public class LabelResize : MonoBehaviour
     private void Update()
     {
         Vector3 position = transform.position;
-        position.x = 0.15f * size + transform.parent.transform.position.x + 0.6f;
         // Position is written only when the text length changes, so a parent move alone leaves the
         // label where it was.
         if (size != GetComponent<MLabel>().text.Length)
         {
             size = GetComponent<MLabel>().text.Length;
-            position.x = 0.15f * size + transform.parent.transform.position.x + 0.6f;
+            position.x = 0.15f * size + transform.parent.position.x + 0.6f;
             transform.position = position;
         }
     }

@@ -49,7 +49,7 @@ public class Levels: MScene
 				
 				
 				GameObject panel = (GameObject)Instantiate(tile, new Vector3(x, y, 0), Quaternion.identity);
-				MLevelButton btn = panel.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton btn = panel.GetComponent<MLevelButton>();
 				btn.scaleX *= GameObject.Find("Back").GetComponent<MSprite>().scaleX * 0.8f;
 				btn.scaleY *= GameObject.Find("Back").GetComponent<MSprite>().scaleY * 0.8f;
 				int stars = MApplication.instance.profile.getStars(i * cols + j);
@@ -70,7 +70,7 @@ public class Levels: MScene
 					getSound("DownSnd").play();
 				};
 				} else btn.enable = false;
-				MLabel label = panel.GetComponentInChildren(typeof(MLabel)) as MLabel;
+				MLabel label = panel.GetComponentInChildren<MLabel>();
 				label.text = (i* cols + j + 1).ToString();
 				
 				
@@ -97,7 +97,7 @@ public class Levels: MScene
 			{
 				// Relies on btns being filled row by row in showBtns.
 				GameObject panel = btns[i * cols + j];
-				MButton btn = panel.GetComponent(typeof(MButton)) as MButton;
+				MButton btn = panel.GetComponent<MButton>();
 				btn.x = MApplication.instance.worldViewArea.x + w * (j + .5f);
 				btn.y = MApplication.instance.worldViewArea.yMax - delta - h * (i + .5f) + .1f;
 				

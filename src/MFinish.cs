@@ -40,7 +40,7 @@ public class MFinish : MPopup
         label.transform.position = new Vector2(-2.445623f, 1.967623f);
         menuBtn.renderer.sortingLayerName = "popup";
         resumeBtn.renderer.sortingLayerName = "popup";
-        MSprite backSprite = back.GetComponent(typeof(MSprite)) as MSprite;
+        MSprite backSprite = back.GetComponent<MSprite>();
         backSprite.scaleX = backSprite.scaleY = 1f;
         // Centres the popup on the world origin and keeps its z.
         Vector3 position = transform.position;
@@ -58,7 +58,7 @@ public class MFinish : MPopup
     {
         for (int i = 0; i < count; i++)
         {
-            Invoke("showStar", (float)(i + 1));
+            Invoke("showStar", i + 1);
         }
     }
 

@@ -65,7 +65,7 @@ public class MPause : MScene
         menuBtn.renderer.sortingLayerName = "popup";
         resumeBtn.renderer.sortingLayerName = "popup";
         replayBtn.renderer.sortingLayerName = "popup";
-        MSprite backSprite = back.GetComponent(typeof(MSprite)) as MSprite;
+        MSprite backSprite = back.GetComponent<MSprite>();
         backSprite.scaleX = backSprite.scaleY = 1f;
         Vector3 position = transform.position;
         position.x = 0f;

@@ -50,6 +50,7 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) { return components.Find(type.IsInstanceOfType); }
 
+		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
 		public Component GetComponentInChildren(Type type)
 		{
 			Component found = GetComponent(type);
