@@ -400,7 +400,7 @@ public class Game : MScene {
 	/// <summary>
 	/// Space-key screenshot; the file name uses a random number.
 	/// </summary>
-	void screenShoote(){
+	void screenShot(){
 		string path = Application.persistentDataPath + "/screen"+ Random.Range(0,11111).ToString() + ".png";
 		Debug.Log(path);
 		Application.CaptureScreenshot(path);
@@ -408,7 +408,7 @@ public class Game : MScene {
 	void Update(){
 		if (Input.GetKeyDown(KeyCode.Space))
 		{
-				screenShoote ();
+				screenShot ();
 		}
 	}
 
